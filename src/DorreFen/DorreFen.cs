@@ -10,8 +10,7 @@ namespace DorreFen
         private static bool loadConfig = false;
         public static DorreFen getDorreFen(Type classType)
         {
-            DorreFen dorreFen = new DorreFen(classType);
-            return dorreFen;
+            return new DorreFen(classType);
         }
         public static void Init()
         {
